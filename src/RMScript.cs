@@ -120,7 +120,7 @@ public partial class RMScript : RandomMap
 			};
 	}
 	
-	#endregion MapBinChanges
+	#endregion UtilsEC Functions
 	
 	#region BasicFunctions		
 	private void placeMapPlayersWildwoods(int settingFormation, int settingMapSize, mapLoaderGameModeTypes gameMode)
