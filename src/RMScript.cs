@@ -604,13 +604,11 @@ public partial class RMScript : RandomMap
 			huntAvoidMapSplit
 		};
 		int loopBreaker = 0;
-		int ID = 0;
 		// Each side attempts players plus two huntable herds.
 		while (loopBreaker < cNumberNonSpectatorPlayers+2)
 		{
-			createSkirmishHuntables(split1Constraints, "Huntables 1" + ID, 1, suggestedHuntableNum, suggestedHuntableNum + 2, 0.5f, -1f, -1f);
+			createSkirmishHuntables(split1Constraints, "Huntables 1" + loopBreaker, 1, suggestedHuntableNum, suggestedHuntableNum + 2, 0.5f, -1f, -1f);
 			loopBreaker++;
-			ID++;
 		}
 		
 		
@@ -624,12 +622,10 @@ public partial class RMScript : RandomMap
 			huntAvoidMapSplit2
 		};
 		int loopBreaker2 = 0;
-		int ID2 = 0;
 		while (loopBreaker2 < cNumberNonSpectatorPlayers+2)
 		{
-			createSkirmishHuntables(split2Constraints, "Huntables 2" + ID2, 1, suggestedHuntableNum, suggestedHuntableNum + 2, 0.5f, -1f, -1f);
+			createSkirmishHuntables(split2Constraints, "Huntables 2" + loopBreaker2, 1, suggestedHuntableNum, suggestedHuntableNum + 2, 0.5f, -1f, -1f);
 			loopBreaker2++;
-			ID2++;
 		}
 		
 		//Trees.
@@ -696,12 +692,10 @@ public partial class RMScript : RandomMap
 			mPredatorVsForest
 		};
 		int loopBreakerPredator1 = 0;
-		int IDPredator1 = 0;
 		while (loopBreakerPredator1 < suggestedPredatorNum)
 		{
-			createPredators(predatorSplit1Constraints, "Predator 1 " + IDPredator1, 1, 1, suggestedPredatorNum, 0.0f, 0.5f, 0.5f, 0.5f);
+			createPredators(predatorSplit1Constraints, "Predator 1 " + loopBreakerPredator1, 1, 1, suggestedPredatorNum, 0.0f, 0.5f, 0.5f, 0.5f);
 			loopBreakerPredator1++;
-			IDPredator1++;
 		}
 		
 		List <Constraint> predatorSplit2Constraints = new List<Constraint>()
@@ -714,12 +708,10 @@ public partial class RMScript : RandomMap
 			mPredatorVsForest
 		};
 		int loopBreakerPredator2 = 0;
-		int IDPredator2 = 0;
 		while (loopBreakerPredator2 < suggestedPredatorNum)
 		{
-			createPredators(predatorSplit2Constraints, "Predator 2 " + IDPredator2, 1, 1, suggestedPredatorNum, 0.0f, 0.5f, 0.5f, 0.5f);
+			createPredators(predatorSplit2Constraints, "Predator 2 " + loopBreakerPredator2, 1, 1, suggestedPredatorNum, 0.0f, 0.5f, 0.5f, 0.5f);
 			loopBreakerPredator2++;
-			IDPredator2++;
 		}
 		
 		List <Constraint> dangerousSplit1Constraints = new List<Constraint>()
@@ -732,14 +724,12 @@ public partial class RMScript : RandomMap
 			mDangerousVsForest
 		};
 		int loopBreakerDangurious1 = 0;
-		int IDBreakerDangurious1 = 0;
 		// Integer division drops odd counts, e.g. 3 players and 2 dangerous types give 1*2, and
 		// the <= runs one extra pass, so 3 placements.
 		while (loopBreakerDangurious1 <= cNumberNonSpectatorPlayers / 2 * suggestedDangerousTypeNum)
 		{
-			createDangerousOrHerdables(dangerousSplit1Constraints, "Dangerous 1 " + IDBreakerDangurious1, 1, 0.0f, 0.5f, 0.5f, 0.5f);
+			createDangerousOrHerdables(dangerousSplit1Constraints, "Dangerous 1 " + loopBreakerDangurious1, 1, 0.0f, 0.5f, 0.5f, 0.5f);
 			loopBreakerDangurious1++;
-			IDBreakerDangurious1++;
 		}
 			
 		List <Constraint> dangerousSplit2Constraints = new List<Constraint>()
@@ -752,12 +742,10 @@ public partial class RMScript : RandomMap
 			mDangerousVsForest
 		};
 		int loopBreakerDangurious2 = 0;
-		int IDBreakerDangurious2 = 0;
 		while (loopBreakerDangurious2 <= cNumberNonSpectatorPlayers / 2 * suggestedDangerousTypeNum)
 		{
-			createDangerousOrHerdables(dangerousSplit2Constraints, "Dangerous 2 " + IDBreakerDangurious2, 1, 0.0f, 0.5f, 0.5f, 0.5f);
+			createDangerousOrHerdables(dangerousSplit2Constraints, "Dangerous 2 " + loopBreakerDangurious2, 1, 0.0f, 0.5f, 0.5f, 0.5f);
 			loopBreakerDangurious2++;
-			IDBreakerDangurious2++;
 		}
 		
 		//Mines
