@@ -673,7 +673,7 @@ public partial class RMScript : RandomMap
 		
 		//Predators
 		Constraint avoidPlayerPredators = new ClassDistanceConstraint("predators avoid players", areaPlayerClass, cMinePlayerDist);
-		Constraint avoidPlayerDangurious = new ClassDistanceConstraint("dangerous avoid players", areaPlayerClass, cMinePlayerDist);
+		Constraint avoidPlayerDangerous = new ClassDistanceConstraint("dangerous avoid players", areaPlayerClass, cMinePlayerDist);
 		
 		Constraint team1PredatorSpawn = new AreaConstraint("predators spawn team 1 side", splitMapTop);
 		Constraint team2PredatorSpawn = new AreaConstraint("predators spawn team 2 side", splitMapBottom);
@@ -717,35 +717,35 @@ public partial class RMScript : RandomMap
 		List <Constraint> dangerousSplit1Constraints = new List<Constraint>()
 		{
 			team1DangerousSpawn,
-			avoidPlayerDangurious,
+			avoidPlayerDangerous,
 			mAvoidAll,
 			mAvoidWater,
 			mDangerousVsDangerous,
 			mDangerousVsForest
 		};
-		int loopBreakerDangurious1 = 0;
+		int loopBreakerDangerous1 = 0;
 		// Integer division drops odd counts, e.g. 3 players and 2 dangerous types give 1*2, and
 		// the <= runs one extra pass, so 3 placements.
-		while (loopBreakerDangurious1 <= cNumberNonSpectatorPlayers / 2 * suggestedDangerousTypeNum)
+		while (loopBreakerDangerous1 <= cNumberNonSpectatorPlayers / 2 * suggestedDangerousTypeNum)
 		{
-			createDangerousOrHerdables(dangerousSplit1Constraints, "Dangerous 1 " + loopBreakerDangurious1, 1, 0.0f, 0.5f, 0.5f, 0.5f);
-			loopBreakerDangurious1++;
+			createDangerousOrHerdables(dangerousSplit1Constraints, "Dangerous 1 " + loopBreakerDangerous1, 1, 0.0f, 0.5f, 0.5f, 0.5f);
+			loopBreakerDangerous1++;
 		}
 			
 		List <Constraint> dangerousSplit2Constraints = new List<Constraint>()
 		{
 			team2DangerousSpawn,
-			avoidPlayerDangurious,
+			avoidPlayerDangerous,
 			mAvoidAll,
 			mAvoidWater,
 			mDangerousVsDangerous,
 			mDangerousVsForest
 		};
-		int loopBreakerDangurious2 = 0;
-		while (loopBreakerDangurious2 <= cNumberNonSpectatorPlayers / 2 * suggestedDangerousTypeNum)
+		int loopBreakerDangerous2 = 0;
+		while (loopBreakerDangerous2 <= cNumberNonSpectatorPlayers / 2 * suggestedDangerousTypeNum)
 		{
-			createDangerousOrHerdables(dangerousSplit2Constraints, "Dangerous 2 " + loopBreakerDangurious2, 1, 0.0f, 0.5f, 0.5f, 0.5f);
-			loopBreakerDangurious2++;
+			createDangerousOrHerdables(dangerousSplit2Constraints, "Dangerous 2 " + loopBreakerDangerous2, 1, 0.0f, 0.5f, 0.5f, 0.5f);
+			loopBreakerDangerous2++;
 		}
 		
 		//Mines
