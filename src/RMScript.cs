@@ -831,48 +831,48 @@ public partial class RMScript : RandomMap
 		Constraint berryAvoidTrees = new TypeDistanceConstraint("berries avoid trees", "tree", 8.0f);
 		Constraint berryAvoidGold = new TypeDistanceConstraint("berries avoid gold", "gold", 8.0f);
 		Constraint berryAvoidStone = new TypeDistanceConstraint("berries avoid stone", "stone", 8.0f);
-		Constraint berryAvoidBerryMid = new TypeDistanceConstraint("far berries avoid berries", "BerryBush", 60.0f);
-		Constraint nearBerryTeam1 = new AreaConstraint("far berries team 1", splitMapTop);
-		Constraint nearBerryTeam2 = new AreaConstraint("far berries team 2", splitMapBottom);
+		Constraint farBerryAvoidBerry = new TypeDistanceConstraint("far berries avoid berries", "BerryBush", 60.0f);
+		Constraint farBerryTeam1 = new AreaConstraint("far berries team 1", splitMapTop);
+		Constraint farBerryTeam2 = new AreaConstraint("far berries team 2", splitMapBottom);
 		
-		//banana boat
-		ObjectDef bananaBoatBerryPerPlayer = new ObjectDef("close spawn berry bushes");
-		bananaBoatBerryPerPlayer.AddItem("BerryBush", 5, 3.0f);
-		bananaBoatBerryPerPlayer.SetMinDistance(56.0f);
-		bananaBoatBerryPerPlayer.SetMaxDistance(62.0f);
-		bananaBoatBerryPerPlayer.AddConstraint(cliffVsEdgeBox);
-		bananaBoatBerryPerPlayer.AddConstraint(berryAvoidBerry);
-		bananaBoatBerryPerPlayer.AddConstraint(berryAvoidTrees);
-		bananaBoatBerryPerPlayer.AddConstraint(berryAvoidGold);
-		bananaBoatBerryPerPlayer.AddConstraint(berryAvoidStone);
+		//close berry bushes
+		ObjectDef closeBerryBushes = new ObjectDef("close spawn berry bushes");
+		closeBerryBushes.AddItem("BerryBush", 5, 3.0f);
+		closeBerryBushes.SetMinDistance(56.0f);
+		closeBerryBushes.SetMaxDistance(62.0f);
+		closeBerryBushes.AddConstraint(cliffVsEdgeBox);
+		closeBerryBushes.AddConstraint(berryAvoidBerry);
+		closeBerryBushes.AddConstraint(berryAvoidTrees);
+		closeBerryBushes.AddConstraint(berryAvoidGold);
+		closeBerryBushes.AddConstraint(berryAvoidStone);
 		// Each player gets two groups of five berry bushes in a 56–62 meter ring.
-		bananaBoatBerryPerPlayer.PlacePerPlayer(false, 2);
+		closeBerryBushes.PlacePerPlayer(false, 2);
 		
-		ObjectDef bananaBoatMidTeam1 = new ObjectDef("far spawn berry bushes team 1");
-		bananaBoatMidTeam1.AddItem("BerryBush", 5, 3.0f);
-		bananaBoatMidTeam1.SetMinDistance(XFractionToMeters(0.0f));
-		bananaBoatMidTeam1.SetMaxDistance(XFractionToMeters(0.5f));
-		bananaBoatMidTeam1.AddConstraint(cliffVsEdgeBox);
-		bananaBoatMidTeam1.AddConstraint(berryAvoidBerryMid);
-		bananaBoatMidTeam1.AddConstraint(berryAvoidHunt);
-		bananaBoatMidTeam1.AddConstraint(berryAvoidTrees);
-		bananaBoatMidTeam1.AddConstraint(berryAvoidGold);
-		bananaBoatMidTeam1.AddConstraint(berryAvoidStone);
-		bananaBoatMidTeam1.AddConstraint(nearBerryTeam1);
-		bananaBoatMidTeam1.PlaceAtLoc(0, 0.5f, 0.5f, cNumberNonSpectatorPlayers + 1);
+		ObjectDef farBerryBushesT1 = new ObjectDef("far spawn berry bushes team 1");
+		farBerryBushesT1.AddItem("BerryBush", 5, 3.0f);
+		farBerryBushesT1.SetMinDistance(XFractionToMeters(0.0f));
+		farBerryBushesT1.SetMaxDistance(XFractionToMeters(0.5f));
+		farBerryBushesT1.AddConstraint(cliffVsEdgeBox);
+		farBerryBushesT1.AddConstraint(farBerryAvoidBerry);
+		farBerryBushesT1.AddConstraint(berryAvoidHunt);
+		farBerryBushesT1.AddConstraint(berryAvoidTrees);
+		farBerryBushesT1.AddConstraint(berryAvoidGold);
+		farBerryBushesT1.AddConstraint(berryAvoidStone);
+		farBerryBushesT1.AddConstraint(farBerryTeam1);
+		farBerryBushesT1.PlaceAtLoc(0, 0.5f, 0.5f, cNumberNonSpectatorPlayers + 1);
 
-		ObjectDef bananaBoatMidTeam2 = new ObjectDef("far spawn berry bushes team 2");
-		bananaBoatMidTeam2.AddItem("BerryBush", 5, 3.0f);
-		bananaBoatMidTeam2.SetMinDistance(XFractionToMeters(0.0f));
-		bananaBoatMidTeam2.SetMaxDistance(XFractionToMeters(0.5f));
-		bananaBoatMidTeam2.AddConstraint(cliffVsEdgeBox);
-		bananaBoatMidTeam2.AddConstraint(berryAvoidBerryMid);
-		bananaBoatMidTeam2.AddConstraint(berryAvoidHunt);
-		bananaBoatMidTeam2.AddConstraint(berryAvoidTrees);
-		bananaBoatMidTeam2.AddConstraint(berryAvoidGold);
-		bananaBoatMidTeam2.AddConstraint(berryAvoidStone);
-		bananaBoatMidTeam2.AddConstraint(nearBerryTeam2);
-		bananaBoatMidTeam2.PlaceAtLoc(0, 0.5f, 0.5f, cNumberNonSpectatorPlayers + 1);
+		ObjectDef farBerryBushesT2 = new ObjectDef("far spawn berry bushes team 2");
+		farBerryBushesT2.AddItem("BerryBush", 5, 3.0f);
+		farBerryBushesT2.SetMinDistance(XFractionToMeters(0.0f));
+		farBerryBushesT2.SetMaxDistance(XFractionToMeters(0.5f));
+		farBerryBushesT2.AddConstraint(cliffVsEdgeBox);
+		farBerryBushesT2.AddConstraint(farBerryAvoidBerry);
+		farBerryBushesT2.AddConstraint(berryAvoidHunt);
+		farBerryBushesT2.AddConstraint(berryAvoidTrees);
+		farBerryBushesT2.AddConstraint(berryAvoidGold);
+		farBerryBushesT2.AddConstraint(berryAvoidStone);
+		farBerryBushesT2.AddConstraint(farBerryTeam2);
+		farBerryBushesT2.PlaceAtLoc(0, 0.5f, 0.5f, cNumberNonSpectatorPlayers + 1);
 		
 		RandomMap.SetStatusText("", 1.0f);
 		RandomMap.Info("Finished generating B02 Wildwoods Map");
