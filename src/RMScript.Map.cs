@@ -134,7 +134,7 @@ public partial class RMScript : RandomMap
 	// whales, walls, palisades or hunting grounds, and one set of distances for every map size.
 	private void createMapConstraints(float resourceBufferDistance, float cliffVsCliffDist, float goldVsGoldDist,
 		float stoneVsStoneDist, float berryVsBerryDist, float forestVsForestDist, float bonusVsForestDist,
-		float whaleDeerVsWallPalisadeDist, float hunterGrounsPredatorVsPredatorDist, float predatorVsPredatorDist,
+		float whaleDeerVsWallPalisadeDist, float hunterGroundsPredatorVsPredatorDist, float predatorVsPredatorDist,
 		float predatorVsForestDist, float berryVsForestDist, float forestVsResource, float cliffVsResource,
 		float majorPlayerVsMajorPlayerDist, float minorPlayerVsMinorPlayerDist, float berryVsTreeDist,
 		float predatorVsPredatorDistNonSpectator, float dangerousVsDangerousDist, float dangerousVsDangerousDistNonSpectator,

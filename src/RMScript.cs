@@ -212,7 +212,7 @@ public partial class RMScript : RandomMap
 				forestVsForestDist: 60f,
 				bonusVsForestDist: 10f,
 				whaleDeerVsWallPalisadeDist: 30f,
-				hunterGrounsPredatorVsPredatorDist: 30.0f,
+				hunterGroundsPredatorVsPredatorDist: 30.0f,
 				predatorVsPredatorDist: 50.0f,
 				predatorVsForestDist: 24f,
 				berryVsForestDist: 10f,
