@@ -236,16 +236,16 @@ public partial class RMScript : RandomMap
 
 		// Forest Avoid Edge
 		float distFromMapEdge = XMetersToFraction(10.0f);
-		float forestAllowedDim = ZMetersToFraction(10.0f);
+		float distFromMapEdgeZ = ZMetersToFraction(10.0f);
 		// The box keeps forests 10 meters from each edge, using the X and Z conversions separately
 		// since the map axes may differ in length.
-		Constraint forestVsEdgeBox = new BoxConstraint("forest v edge", 0f + distFromMapEdge, 0f + forestAllowedDim, 1.0f - distFromMapEdge, 1.0f - forestAllowedDim);
+		Constraint forestVsEdgeBox = new BoxConstraint("forest v edge", 0f + distFromMapEdge, 0f + distFromMapEdgeZ, 1.0f - distFromMapEdge, 1.0f - distFromMapEdgeZ);
 		forestVsEdgeBox.SetBufferDistance(4.0f);
 
 		float distFromMapEdgeForCliff = XMetersToFraction(cCliffVsCliffDist);
-		float cliffAllowedDim = ZMetersToFraction(cCliffVsCliffDist);
+		float distFromMapEdgeForCliffZ = ZMetersToFraction(cCliffVsCliffDist);
 		// Objects using this box stay at least the cliff spacing away from every edge.
-		Constraint cliffVsEdgeBox = new BoxConstraint("vs edge", 0f+distFromMapEdgeForCliff, 0f+cliffAllowedDim,1.0f-distFromMapEdgeForCliff,1.0f-cliffAllowedDim);		
+		Constraint cliffVsEdgeBox = new BoxConstraint("vs edge", 0f+distFromMapEdgeForCliff, 0f+distFromMapEdgeForCliffZ,1.0f-distFromMapEdgeForCliff,1.0f-distFromMapEdgeForCliffZ);		
 
 		//various lists
 		List <Constraint> avoidSplitAreaConstraints = new List<Constraint>()
