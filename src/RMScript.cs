@@ -487,9 +487,9 @@ public partial class RMScript : RandomMap
 		int failCount = 0;
 		Constraint noTrees = new ClassDistanceConstraint("temp areas avoid forests", treesClass, 10.0f);
 		
-		// The loop runs until a hunt site is built for player cNumberNonSpectatorPlayers: i
-		// advances only on a successful build (or after 5000 failed tries), and j advances every
-		// pass, so j - i grows by one with each failed attempt.
+		// The header advances i and j together, so a failed try keeps j - i; a successful build
+		// (or 5000 failed tries) advances i once more, so j - i drops by one for each player and
+		// the loop ends after the last player.
 		for (int i = 1, j = cNumberNonSpectatorPlayers; i <= j; i++, j++)
 		{
 			//position for ripple places::		
@@ -502,11 +502,10 @@ public partial class RMScript : RandomMap
 			tempNearArea.SetLocation(rippleyRandomX, rippleyRandomZ);
 			tempNearArea.AddConstraint(noTrees);
 			
-			// areaPlayer is the number of failed attempts so far for the current i, so
-			// areaHuntPlayer cycles downward through player hunt areas as attempts fail, e.g. with
-			// 4 players and 2 failures it targets "player hunt area2".
+			// areaPlayer counts the players still to come after this one, so areaHuntPlayer is the
+			// player served now: "player hunt area1" first, up to the last player.
 			int areaPlayer = j - i;
-			int areaHuntPlayer = cNumberNonSpectatorPlayers - areaPlayer; //from 1 in eachway compared to Areaplayer.
+			int areaHuntPlayer = cNumberNonSpectatorPlayers - areaPlayer;
 			
 			// The avoid and near constraints together put the site in a ring 1 to 5 meters outside
 			// that player's 1100-tile hunt area.
@@ -525,8 +524,6 @@ public partial class RMScript : RandomMap
 				if (failCount == 5000)
 				{
 					RandomMap.Info("failCount reached max");
-					// Skipping i here leaves j and failCount in a state where areaPlayer restarts
-					// relative to the new i.
 					i = i + 1;
 					failCount = 0;
 				}
